@@ -26,6 +26,5 @@ public class Asteroide : Character
     void OnGameRestarted()
     {
         escudoLife = escudoInicial;
-        IsDead = false;
     }
 }
