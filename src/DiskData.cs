@@ -90,7 +90,7 @@ public class DiskData
 		{
 			BinaryFormatter bf = new BinaryFormatter();
 			bf.Binder = new SaveBinder();
-			FileStream file = File.Open(Application.persistentDataPath + "/SpaceImpact.sav", FileMode.Open);
+			using FileStream file = File.Open(Application.persistentDataPath + "/SpaceImpact.sav", FileMode.Open);
 			
 			DataForDisk data = (DataForDisk)bf.Deserialize(file);
 			file.Close();
@@ -143,7 +143,7 @@ public class DiskData
 		if (File.Exists(Application.persistentDataPath + "/SpaceImpact.sav"))
 		{
 			BinaryFormatter bf = new BinaryFormatter();
-			FileStream file = File.Open(Application.persistentDataPath + "/SpaceImpact.sav", FileMode.Open);
+			using FileStream file = File.Open(Application.persistentDataPath + "/SpaceImpact.sav", FileMode.Open);
 
 			DataForDisk data = new DataForDisk();
 			data.info = JsonUtility.ToJson(this);
@@ -155,7 +155,7 @@ public class DiskData
 		else
 		{
 			BinaryFormatter bf = new BinaryFormatter();
-			FileStream file = File.Create(Application.persistentDataPath + "/SpaceImpact.sav");
+			using FileStream file = File.Create(Application.persistentDataPath + "/SpaceImpact.sav");
 			DataForDisk data = new DataForDisk();
 			data.info = JsonUtility.ToJson(this);
 			
