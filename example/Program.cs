@@ -141,15 +141,16 @@ public static class Program
         Image image = g.GetComponent<Image>();
         Button button = g.GetComponent<Button>();
         Rigidbody body = g.GetComponent<Rigidbody>();
-        if (text != null && text.enabled && Seen(g, false))
+        bool seen = Seen(g, false);
+        if (text != null && text.enabled && seen)
         {
             Console.WriteLine(g.name + ": " + text.text);
         }
-        if (image != null && image.enabled && Seen(g, false))
+        if (image != null && image.enabled && seen)
         {
             Console.WriteLine(g.name + " (image)");
         }
-        if (button != null && Seen(g, false))
+        if (button != null && seen)
         {
             Console.WriteLine("[" + g.name + "]" + (button.interactable && Seen(g, true) ? "" : " (can't click)"));
         }
