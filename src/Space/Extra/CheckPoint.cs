@@ -11,7 +11,7 @@ namespace Space.Extra
         /// Lets the trigger fire once per activation. OnEnable clears it so a re-enabled checkpoint
         /// fires again.
         /// </summary>
-        bool ready = false;
+        bool alreadyPassed = false;
 
         // Use this for initialization
         void Start()
@@ -22,16 +22,16 @@ namespace Space.Extra
 
         private void OnEnable()
         {
-            ready = false;
+            alreadyPassed = false;
         }
 
         void OnTriggerEnter(Collider collider)
         {
             Player mPlayer = collider.GetComponent<Player>();
 
-            if(mPlayer != null && !ready)
+            if(mPlayer != null && !alreadyPassed)
             {
-                ready = true;
+                alreadyPassed = true;
 
                 if (isCheckPoint)
                 {
