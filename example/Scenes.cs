@@ -168,8 +168,8 @@ public static class Scenes
             new Weapon { munition = 5, prefab = Shot<MisilArea>("Missile", prefabs, 3, 8), fireRate = 1 }
         };
         prefabs.GetChild(2).GetComponent<MisilArea>().explosionRadius = 2;
-        player.audios = new AudioSource[3];
-        for (int k = 0; k < 3; k++)
+        player.audios = new AudioSource[player.weapons.Length];
+        for (int k = 0; k < player.audios.Length; k++)
         {
             player.audios[k] = player.gameObject.AddComponent<AudioSource>();
         }
@@ -215,10 +215,10 @@ public static class Scenes
         game.scoreForThirdStar = 100;
         game.scoreText = Label("Score", canvas, "");
         game.lifeText = Label("Life", canvas, "");
-        game.weaponsButton = new Button[3];
-        game.weaponsValue = new Text[3];
+        game.weaponsButton = new Button[player.weapons.Length];
+        game.weaponsValue = new Text[player.weapons.Length];
         string[] names = { "Shot", "Laser", "Missile" };
-        for (int k = 0; k < 3; k++)
+        for (int k = 0; k < names.Length; k++)
         {
             int index = k;
             game.weaponsButton[k] = Btn("Weapon" + k, canvas, names[k], () => game.ChangeWeaponOfPlayer(index));
@@ -242,8 +242,8 @@ public static class Scenes
         {
             Tutorial tuto = Node("Tutorial", canvas).AddComponent<Tutorial>();
             string[] prompts = { "Drag on the touch pad to fly", "Press the fire zone to shoot", "Tap a weapon to use it", "Fly through a checkpoint to keep your progress" };
-            tuto.touchZoneTuto = new GameObject[4];
-            for (int k = 0; k < 4; k++)
+            tuto.touchZoneTuto = new GameObject[prompts.Length];
+            for (int k = 0; k < prompts.Length; k++)
             {
                 tuto.touchZoneTuto[k] = Node("Tuto" + (k + 1), tuto.transform);
                 Label("TutoText" + (k + 1), tuto.touchZoneTuto[k].transform, prompts[k]);
