@@ -218,7 +218,7 @@ public static class Scenes
         game.weaponsButton = new Button[player.weapons.Length];
         game.weaponsValue = new Text[player.weapons.Length];
         string[] names = { "Shot", "Laser", "Missile" };
-        for (int k = 0; k < names.Length; k++)
+        for (int k = 0; k < player.weapons.Length; k++)
         {
             int index = k;
             game.weaponsButton[k] = Btn("Weapon" + k, canvas, names[k], () => game.ChangeWeaponOfPlayer(index));
